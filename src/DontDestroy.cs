@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DontDestroy : MonoBehaviour
+{
+	// Use this for initialization
+	void Start ()
+	{
+		// Keeps this object across scene loads.
+		DontDestroyOnLoad(gameObject);
+	}
+}
