@@ -12,6 +12,7 @@ public class DespawnOutOfBounds : MonoBehaviour
     private void OnEnable()
     {
         asteroidCount = asteroidCount + 1;
+        StartCoroutine(WaitToLeaveMap());
     }
 
     private void OnDisable()

@@ -157,6 +157,10 @@ public class PlayerMovement : MonoBehaviour
             forkAudio.Play();
             // The animator bool is the only record of whether the fork is out.
             animator.SetBool("arm", !extended);
+            if (extended)
+                LetGo();
+            else
+                Grab();
         }     
 
         /* BACKWARDS */

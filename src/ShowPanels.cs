@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ShowPanels : MonoBehaviour
+{
+    public GameObject menuPanel;
+
+    public void HideMenu()
+    {
+        menuPanel.SetActive(false);
+    }
+}
