@@ -48,6 +48,15 @@ static class Play
         return rock;
     }
 
+    /// <summary>
+    /// A rock falls on the still ship at that speed, reaching its centre in the next step.
+    /// </summary>
+    public static void Hit(float speed)
+    {
+        Rock("Asteroid", Ship.transform.position + new Vector3(0, speed * Time.deltaTime), new Vector2(0, -speed));
+        Frames(1);
+    }
+
     public static void Place(GameObject body, Vector3 position, Vector2 velocity = default)
     {
         body.transform.position = position;

@@ -108,6 +108,8 @@ namespace UnityEngine
             touching = now;
             foreach ((Collider2D a, Collider2D b) in entered)
             {
+                if (!touching.Contains((a, b)))
+                    continue;
                 if (a.isTrigger || b.isTrigger)
                 {
                     Send(a, "OnTriggerEnter2D", b);
@@ -119,7 +121,23 @@ namespace UnityEngine
                     Send(b, "OnCollisionEnter2D", Hit(b, a));
                 }
             }
-            foreach ((Collider2D a, Collider2D b) in left.Where(pair => pair.Item1.isTrigger || pair.Item2.isTrigger))
+            left.ForEach(Exit);
+        }
+
+        /// <summary>
+        /// A collider whose object is deactivated stops touching at once.
+        /// </summary>
+        internal static void Forget(Collider2D collider)
+        {
+            List<(Collider2D, Collider2D)> left = touching.Where(pair => pair.Item1 == collider || pair.Item2 == collider).ToList();
+            touching.ExceptWith(left);
+            left.ForEach(Exit);
+        }
+
+        static void Exit((Collider2D, Collider2D) pair)
+        {
+            (Collider2D a, Collider2D b) = pair;
+            if (a.isTrigger || b.isTrigger)
             {
                 Send(a, "OnTriggerExit2D", b);
                 Send(b, "OnTriggerExit2D", a);
