@@ -12,7 +12,7 @@ public class FlexibleUI : MonoBehaviour
 
     }
 
-    public virtual void Initialize()
+    public void Initialize()
     {
         OnSkinUI();
     }
