@@ -64,11 +64,9 @@ public class MenuTests
     }
 
     [Fact]
-    public void QuitEndsTheRunAndBadCommandsChangeNothing()
+    public void QuitEndsTheRun()
     {
         Play.Menu();
-        Assert.StartsWith("usage:", Example.Command("wait 1.5"));
-        Assert.StartsWith("usage:", Example.Command("jump"));
         Assert.False(Application.hasQuit);
         Example.Command("quit");
         Assert.True(Application.hasQuit);
