@@ -42,11 +42,13 @@ public class StationTests
         Play.Frames(1);
         Play.Place(Play.Ship, Pad);
         Play.Frames(8);
-        Assert.Equal((70, 15), (Play.ShipFuel, Play.TankFuel), new ToleranceComparer());
+        Assert.Equal(70, Play.ShipFuel, 2);
+        Assert.Equal(15, Play.TankFuel, 2);
         Assert.True(Play.Get("Landing Pad").GetComponent<AudioSource>().isPlaying);
 
         Play.Frames(20);
-        Assert.Equal((85, 0), (Play.ShipFuel, Play.TankFuel), new ToleranceComparer());
+        Assert.Equal(85, Play.ShipFuel, 2);
+        Assert.Equal(0, Play.TankFuel, 2);
         Assert.False(Play.Get("Landing Pad").GetComponent<AudioSource>().isPlaying);
     }
 
@@ -62,7 +64,8 @@ public class StationTests
         Play.Hit(12);
         Play.Place(Play.Ship, Pad);
         Play.Frames(30);
-        Assert.Equal((100, 55), (Play.ShipFuel, Play.TankFuel), new ToleranceComparer());
+        Assert.Equal(100, Play.ShipFuel, 2);
+        Assert.Equal(55, Play.TankFuel, 2);
 
         Play.Place(Play.Ship, Pad + new Vector3(10, 0));
         Play.Hit(30);
@@ -70,12 +73,7 @@ public class StationTests
         Play.Frames(8);
         Play.Place(Play.Ship, Pad + new Vector3(10, 0));
         Play.Frames(20);
-        Assert.Equal((80, 45), (Play.ShipFuel, Play.TankFuel), new ToleranceComparer());
-    }
-
-    class ToleranceComparer : System.Collections.Generic.IEqualityComparer<(float, float)>
-    {
-        public bool Equals((float, float) a, (float, float) b) => System.Math.Abs(a.Item1 - b.Item1) < 0.01f && System.Math.Abs(a.Item2 - b.Item2) < 0.01f;
-        public int GetHashCode((float, float) value) => 0;
+        Assert.Equal(80, Play.ShipFuel, 2);
+        Assert.Equal(45, Play.TankFuel, 2);
     }
 }
