@@ -40,7 +40,6 @@ namespace UnityEngine.SceneManagement
 
         internal static void Load(int index)
         {
-            pending = null;
             Unload(false);
             Runtime.loading = true;
             int first = Runtime.objects.Count;
@@ -73,7 +72,6 @@ namespace UnityEngine.SceneManagement
                         g.components.ForEach(Runtime.Disable);
                 }
             }
-            Physics2D.touching.Clear();
         }
 
         static GameObject Root(GameObject g)
