@@ -45,6 +45,8 @@ public class AsteroidSpawner : MonoBehaviour
         GameObject asteroid = asteroidPool.GetAvailableObject();
         asteroid.SetActive(true);
         Rigidbody2D rb2D = asteroid.GetComponent<Rigidbody2D>();
+        // A pooled asteroid keeps the velocity it had when disabled; the impulse starts from rest.
+        rb2D.velocity = Vector2.zero;
 
         Vector2 moveDirection;
         // x picks the point along the spawn edge; y picks the aim point on the opposite edge.

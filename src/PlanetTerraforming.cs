@@ -23,6 +23,10 @@ public class PlanetTerraforming : MonoBehaviour
 
     private void AddLevel(int amount)
     {
+        // After the win the level stays far negative and the mask keeps its full size.
+        if (currentLevel < 0)
+            return;
+
         currentLevel += amount;
 
         //Update biomatter

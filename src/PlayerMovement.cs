@@ -234,8 +234,7 @@ public class PlayerMovement : MonoBehaviour
     }
 
     /// <summary>
-    /// Every asteroid within 0.1 of the fork is parented and frozen, but only the last found is
-    /// kept for release.
+    /// The first asteroid found within 0.1 of the fork is parented, frozen and kept for release.
     /// </summary>
     private void Grab()
     {
@@ -250,6 +249,7 @@ public class PlayerMovement : MonoBehaviour
 
                 forkAudio.clip = grabbedAsteroid;
                 forkAudio.Play();
+                break;
             }
         }
     }

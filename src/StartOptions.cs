@@ -99,7 +99,7 @@ public class StartOptions : MonoBehaviour
         StartCoroutine(FadeCanvasGroupAlpha(1f, 0f, menuCanvasGroup));
     }
 
-    //Fades canvasGroupToFadeAlpha out and then back in
+    //Fades canvasGroupToFadeAlpha out, and back in unless it is the menu
     public IEnumerator FadeCanvasGroupAlpha(float startAlpha, float endAlpha, CanvasGroup canvasGroupToFadeAlpha)
     {
         float elapsedTime = 0f;
@@ -116,7 +116,7 @@ public class StartOptions : MonoBehaviour
 
         elapsedTime = 0f;
         totalDuration = menuSettingsData.menuFadeTime;
-        while (elapsedTime < totalDuration)
+        while (canvasGroupToFadeAlpha != menuCanvasGroup && elapsedTime < totalDuration)
         {
             elapsedTime += Time.deltaTime;
             float newAlpha = Mathf.Lerp(endAlpha, startAlpha, elapsedTime / totalDuration);

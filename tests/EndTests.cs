@@ -73,6 +73,7 @@ public class EndTests
         Play.Rock("Terraforming Mat", funnel);
         Play.Frames(1);
         Assert.False(victory.activeSelf);
+        Assert.Equal(1, Play.Get("Biomatter Mask").transform.localScale.x);
     }
 
     [Fact]

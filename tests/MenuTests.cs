@@ -28,6 +28,13 @@ public class MenuTests
         Assert.Equal("Level Loop", music.clip.name);
         Assert.True(music.isPlaying && music.loop);
         Assert.Equal(1, music.volume);
+
+        Play.Menu();
+        Play.Get("Menu").GetComponent<StartOptions>().menuSettingsData.nextSceneIndex = 0;
+        Example.Command("start");
+        Play.Frames(55);
+        Assert.Equal((0, 0f), (SceneManager.GetActiveScene().buildIndex, Play.Get("Menu").GetComponent<CanvasGroup>().alpha));
+        Assert.False(Play.Get("Menu Panel").activeSelf);
     }
 
     [Fact]
