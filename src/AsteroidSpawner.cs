@@ -56,7 +56,7 @@ public class AsteroidSpawner : MonoBehaviour
         // 0 left, 1 right, 2 bottom, 3 top; the int Range excludes 4.
         int spawnSide = UnityEngine.Random.Range(0, 4);
         // An impulse of 0.4 to 1 along a unit direction, so speed depends only on force and mass.
-        float force = UnityEngine.Random.Range(0.4f + 0, 1);
+        float force = UnityEngine.Random.Range(0.4f, 1);
         switch (spawnSide)
         {
             case 0:
