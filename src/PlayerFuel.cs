@@ -82,8 +82,7 @@ public class PlayerFuel : MonoBehaviour
     private void UpdateGauge()
     {
         //Low fuel change
-        bool val = currentFuel < lowFuelLevel;
-        animator.SetBool("lowfuel", val);
+        animator.SetBool("lowfuel", currentFuel < lowFuelLevel);
 
 
         //Update gauge
